@@ -1,0 +1,6 @@
+enum PeakingStates
+{
+    WAIT,
+    LEAN_OUT,
+    LEAN_IN
+}
