@@ -124,7 +124,7 @@ public class GameTests
     public void CaughtWithTheLegOutPausesTheGameUntilRetry()
     {
         game.vending.itemsInTray = 2;
-        Program.Hold(1f, Program.Centre); //the first peek starts at once
+        Program.Hold(0.25f, Program.Centre); //the first peek starts at once
         GameOver gameOver = Program.Find<GameOver>();
         Assert.True(game.isGamePaused);
         Assert.True(gameOver.pauseMenu.activeSelf);
