@@ -72,11 +72,11 @@ public class PeopleController : MonoBehaviour
                     break;
 
                 case PeakingStates.LEAN_OUT:
-                    HandleLEAN_OUTState();
+                    HandleLeanOutState();
                     break;
 
                 case PeakingStates.LEAN_IN:
-                    HandleLEAN_INState();
+                    HandleLeanInState();
                     break;
             }
         }
@@ -103,12 +103,12 @@ public class PeopleController : MonoBehaviour
         
     } 
 
-    void HandleLEAN_OUTState()
+    void HandleLeanOutState()
     {
         staffState = PeakingStates.WAIT;
         stayPeakingTime = Time.time + Random.Range(minOutTime, maxOutTime);
     }
-    void HandleLEAN_INState()
+    void HandleLeanInState()
     {
         staffState = PeakingStates.WAIT;
         nextPeakTime = Time.time + Random.Range(minWaitTime, maxWaitTime);
