@@ -92,8 +92,7 @@ public class Leg : MonoBehaviour
             if (Time.time >= despawnTime)
             {
                 despawnTimes.Dequeue();
-                GameObject gameObject = spawnItems.Dequeue();
-                Destroy(gameObject);
+                Destroy(spawnItems.Dequeue());
             }
         }
     }
