@@ -73,7 +73,7 @@ public class Leg : MonoBehaviour
                     {
                         //fun shake
                         spazzFactor = Mathf.Min(spazzIncrease * (Time.time - startTime), maxSpazzFactor);
-                        gameObject.transform.position = new Vector3(origin.x, origin.y, origin.z);
+                        gameObject.transform.position = origin;
                         iTween.ShakePosition(gameObject, new Vector3(spazzFactor, spazzFactor, spazzFactor), Time.deltaTime / 4f/*how quickly to shake*/);
                     }
                 }
