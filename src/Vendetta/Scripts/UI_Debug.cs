@@ -5,7 +5,7 @@ public class UI_Debug : MonoBehaviour
 {
     public int numItems;
     public GameObject text;
-    public UnityEngine.UI.Text itemText;
+    public Text itemText;
     public int fontBig;
 
     // Start is called before the first frame update
