@@ -7,7 +7,7 @@ using Xunit;
 // The stand-in's scene and clock are static
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The jobs, through the scenes that the start builds
+// What the game does, played through the scenes that the start builds
 public class GameTests
 {
     GameMode game;
